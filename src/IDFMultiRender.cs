@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public interface IDFMultiRender
+{
+
+    /// <summary>
+    /// Returns several render data batches instead of a single one.
+    /// </summary>
+    dfList<dfRenderData> RenderMultiple();
+
+}

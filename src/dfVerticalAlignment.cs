@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Top is zero, so it is the default value.
+/// </summary>
+public enum dfVerticalAlignment
+{
+    Top,
+    Middle,
+    Bottom
+}
