@@ -183,9 +183,9 @@ public class ClickerManager : MonoBehaviour
 
         yield return new WaitForSeconds(1);
 
-        // The passive gain is added without saving "Melons_Total"; the next click or purchase
-        // writes the value.
+        // The passive gain is added and saved, so that a quit keeps it.
         melonCount += baseCPSValue;
+        PlayerPrefs.SetFloat("Melons_Total", melonCount);
 
         melonsPerSecond = melonCount - TempMelonCount;
 
