@@ -131,8 +131,10 @@ public class RunInBackgroundUpgrade : MonoBehaviour
 
         AllowInvoke = true;
         Timer--;
+        // The timer is saved on every tick so that quitting keeps the remaining time.
+        PlayerPrefs.SetInt("Timer", Timer);
 
-        if (Timer > 86400)
+        if (PausedTimer.Days > 0)
             TimerLabel.Text = string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}", PausedTimer.Days, PausedTimer.Hours, PausedTimer.Minutes, PausedTimer.Seconds);
         else
             TimerLabel.Text = string.Format("{0:D2}:{1:D2}:{2:D2}", PausedTimer.Hours, PausedTimer.Minutes, PausedTimer.Seconds);
@@ -159,7 +161,7 @@ public class RunInBackgroundUpgrade : MonoBehaviour
         // Added time stacks onto whatever is still remaining.
         Timer += 43200;
         TimeSpan TimeTimer = TimeSpan.FromSeconds((double)Timer);
-        if (Timer > 86400)
+        if (TimeTimer.Days > 0)
             TimerLabel.Text = string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}", TimeTimer.Days, TimeTimer.Hours, TimeTimer.Minutes, TimeTimer.Seconds);
         else
             TimerLabel.Text = string.Format("{0:D2}:{1:D2}:{2:D2}", TimeTimer.Hours, TimeTimer.Minutes, TimeTimer.Seconds);
