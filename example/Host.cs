@@ -130,7 +130,7 @@ public class Host
         foreach (dfProgressBar bar in Engine.Components<dfProgressBar>())
             printed.Add("bar " + Name(bar) + ": " + bar.Value.ToString("0.##") + " of " + bar.MaxValue.ToString("0.##") + (bar.IsVisible ? "" : " (hidden)"));
         printed.Add("orientation: " + Screen.orientation);
-        printed.Add("rays: " + GameObject.Find("Rays").transform.eulerAngles.z.ToString("0.0") + " degrees");
+        printed.Add("rays: " + (GameObject.Find("Rays").transform.eulerAngles.z % 360).ToString("0.0") + " degrees");
         printed.Add("background melons: " + GameObject.Find("BackgroundMelons").GetComponentsInChildren<SpriteRenderer>().Length);
         return printed;
     }
