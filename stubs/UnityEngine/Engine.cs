@@ -11,7 +11,7 @@ namespace UnityEngine
         static int frames;
 
         // Game time in seconds; no real time passes.
-        public static double Time
+        internal static double Time
         {
             get { return frames / 60.0; }
         }
