@@ -42,7 +42,7 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour behaviour in Behaviours())
             {
-                if (behaviour && behaviour.started)
+                if (behaviour)
                     behaviour.Call("Update", null);
             }
             foreach (MonoBehaviour behaviour in Behaviours())
