@@ -64,8 +64,13 @@ namespace UnityEngine
 
         public static List<T> Components<T>() where T : Component
         {
+            return Components<T>(Objects());
+        }
+
+        internal static List<T> Components<T>(List<GameObject> objects) where T : Component
+        {
             List<T> found = new List<T>();
-            foreach (GameObject gameObject in Objects())
+            foreach (GameObject gameObject in objects)
             {
                 foreach (Component component in gameObject.components)
                 {

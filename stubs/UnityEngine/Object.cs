@@ -88,16 +88,7 @@ namespace UnityEngine
         // The object itself first, then its descendants.
         public T[] GetComponentsInChildren<T>() where T : Component
         {
-            List<T> found = new List<T>();
-            foreach (GameObject gameObject in Engine.Tree(this))
-            {
-                foreach (Component component in gameObject.components)
-                {
-                    if (component is T)
-                        found.Add((T)component);
-                }
-            }
-            return found.ToArray();
+            return Engine.Components<T>(Engine.Tree(this)).ToArray();
         }
 
         public T GetComponentInChildren<T>() where T : Component
@@ -156,7 +147,7 @@ namespace UnityEngine
 
         internal override bool Alive
         {
-            get { return gameObject && !destroyed; }
+            get { return gameObject; }
         }
 
         public T GetComponent<T>() where T : Component
