@@ -272,8 +272,8 @@ public class RunInBackgroundUpgrade : MonoBehaviour
     }
 
     /// <summary>
-    /// Credits elapsed seconds times ActualMPSValue, e.g. 600 s at 2.5 MPS adds 1500. Returns
-    /// TimeSpan.Zero when Timer is not positive.
+    /// Credits elapsed seconds, up to Timer, times ActualMPSValue, e.g. 600 s at 2.5 MPS adds
+    /// 1500. Returns TimeSpan.Zero when Timer is not positive.
     /// </summary>
     TimeSpan CalculateTimeDifference(bool spawnText)
     {
@@ -285,12 +285,15 @@ public class RunInBackgroundUpgrade : MonoBehaviour
             DateTime oldDate = DateTime.FromBinary(temp);
             ts = now.Subtract(oldDate);
 
-            float ExtraMelons = ((float)ts.TotalSeconds * ClickerManager.ActualMPSValue);
+            // Only the bought time still left is credited, e.g. 13 h away with 12 h left credits
+            // 12 h and leaves 0.
+            float ExtraMelons = ((float)Math.Min(ts.TotalSeconds, Timer) * ClickerManager.ActualMPSValue);
             ClickerManager.AddCustomMelonAmount(ExtraMelons);
 
-            // The cast truncates, so 59.9 s removes 59. Timer can fall below zero, and Update
-            // treats any value at or below zero as expired.
-            Timer -= (int)ts.TotalSeconds;
+            // The cast truncates, so 59.9 s removes 59. The timer is saved at once, so a quit
+            // before the next tick keeps what is left.
+            Timer -= (int)Math.Min(ts.TotalSeconds, Timer);
+            PlayerPrefs.SetInt("Timer", Timer);
 
             if (spawnText)
             {

@@ -88,6 +88,19 @@ public class SaveAndBackgroundTests
     }
 
     [Fact]
+    public void TimeAwayPastTheTimeLeftIsCreditedUpToItAndUsesItUp()
+    {
+        string file = Path.GetTempFileName();
+        File.WriteAllLines(file, new[] { "f\tActualMPSValue\t1", "i\tTimer\t100", "s\tsysString\t" + DateTime.Now.AddSeconds(-1000).ToBinary() });
+        Game.Start(file).Quit();
+        Assert.Equal(100f, ClickerManager.MelonCount);
+        Game.Start(file);
+        Assert.Equal(100f, ClickerManager.MelonCount);
+        Assert.Equal(0, Game.Get<RunInBackgroundUpgrade>("Greenhouse").Timer);
+        File.Delete(file);
+    }
+
+    [Fact]
     public void NoTimeLeftMeansNoCreditForTimeAway()
     {
         Host host = Game.Start();
