@@ -44,8 +44,9 @@ public class Host
                     Pause();
                     break;
                 case "resume":
-                    Engine.SendToAll("OnApplicationFocus", true);
+                    // As a phone resumes: the pause ends, then the focus comes back.
                     Engine.SendToAll("OnApplicationPause", false);
+                    Engine.SendToAll("OnApplicationFocus", true);
                     Frames(1);
                     break;
                 case "addmelons":

@@ -254,12 +254,13 @@ public class RunInBackgroundUpgrade : MonoBehaviour
     }
 
     /// <summary>
-    /// Stores the current local time as a DateTime.ToBinary string. CalculateTimeDifference
-    /// measures from this point.
+    /// On pausing, stores the current local time as a DateTime.ToBinary string.
+    /// CalculateTimeDifference measures from this point, so resuming leaves it alone.
     /// </summary>
-    void OnApplicationPause()
+    void OnApplicationPause(bool PauseStat)
     {
-        PlayerPrefs.SetString("sysString", System.DateTime.Now.ToBinary().ToString());
+        if (PauseStat)
+            PlayerPrefs.SetString("sysString", System.DateTime.Now.ToBinary().ToString());
     }
 
     void OnApplicationFocus(bool PauseStat)
