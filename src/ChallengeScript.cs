@@ -18,6 +18,7 @@ public class ChallengeScript : MonoBehaviour {
 
     private dfScrollPanel ScrollPanel;
     bool hasSavedLostStatus;
+    bool hasPaused;
     dfProgressBar progressBar;
     Vector2 ScrollPanelPosition;
 
@@ -112,13 +113,18 @@ public class ChallengeScript : MonoBehaviour {
         }
     }
 
+    void OnApplicationPause(bool PauseStat)
+    {
+        if (PauseStat) { hasPaused = true; }
+    }
+
     /// <summary>
-    /// On regaining focus the time spent away is taken off the cooldown, using the same "sysString"
-    /// timestamp as at start.
+    /// On regaining focus after a pause the time spent away is taken off the cooldown, using the
+    /// same "sysString" timestamp as at start; a focus regained without a pause takes nothing off.
     /// </summary>
     void OnApplicationFocus(bool PauseStat)
     {
-        if (Timer > 0 && PauseStat)
+        if (Timer > 0 && PauseStat && hasPaused)
         {
             //Get Current date
             System.DateTime currentDate = System.DateTime.Now;
@@ -132,6 +138,7 @@ public class ChallengeScript : MonoBehaviour {
 
             Timer -= (int)difference.TotalSeconds;
         }
+        if (PauseStat) { hasPaused = false; }
     }
 
 

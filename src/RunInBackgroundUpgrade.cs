@@ -260,14 +260,19 @@ public class RunInBackgroundUpgrade : MonoBehaviour
     void OnApplicationPause(bool PauseStat)
     {
         if (PauseStat)
+        {
             PlayerPrefs.SetString("sysString", System.DateTime.Now.ToBinary().ToString());
+            RunInBackground = true;
+        }
     }
 
     void OnApplicationFocus(bool PauseStat)
     {
-        // Unity passes true when the app regains focus.
-        if (Timer > 0 && PauseStat)
+        // Unity passes true when the app regains focus. Only the first focus after a pause
+        // credits the time away; a focus regained without a pause has nothing to credit.
+        if (Timer > 0 && PauseStat && RunInBackground)
         {
+            RunInBackground = false;
             CalculateTimeDifference(true);
         }
     }

@@ -76,6 +76,22 @@ public class ChallengeAndRotationTests
     }
 
     [Fact]
+    public void TimeAwayComesOffTheCooldownOncePerPause()
+    {
+        Host host = StartSeedBoss();
+        host.Run("tap 60");
+        float before = Cooldown().Value;
+        host.Run("pause");
+        PlayerPrefs.SetString("sysString", System.DateTime.Now.AddSeconds(-3).ToBinary().ToString());
+        host.Run("resume");
+        // A dialog takes the focus and gives it back, with no pause.
+        Engine.SendToAll("OnApplicationFocus", false);
+        Engine.SendToAll("OnApplicationFocus", true);
+        host.Run("wait 1.1");
+        Assert.Equal(before - 4, Cooldown().Value);
+    }
+
+    [Fact]
     public void TooFewMelonsStartNoChallenge()
     {
         Host host = Game.Start();

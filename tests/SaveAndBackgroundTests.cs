@@ -82,6 +82,9 @@ public class SaveAndBackgroundTests
         host.Run("pause");
         PausedSecondsAgo(600);
         host.Run("resume");
+        // A dialog takes the focus and gives it back, with no pause: nothing more is credited.
+        Engine.SendToAll("OnApplicationFocus", false);
+        Engine.SendToAll("OnApplicationFocus", true);
         Assert.Equal("600 Melons!", Game.Text("ClickerLabel"));
         Assert.Equal("+600", Game.Text("CombatText(Clone)"));
         Assert.InRange(Game.Get<RunInBackgroundUpgrade>("Greenhouse").Timer, 42599, 42600);
