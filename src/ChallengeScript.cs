@@ -350,7 +350,7 @@ public class ChallengeScript : MonoBehaviour {
         PlayerPrefs.SetString(name + "_runCooldown", "False");
 
         //Remove the progress bar
-        progressBar.Hide();
+        Destroy(progressBar.gameObject);
 
         //Get the components and reset them
         dfButton childButton = GetComponent<dfButton>();

@@ -39,7 +39,7 @@ public class ChallengeAndRotationTests
         Assert.False(Game.Get<dfButton>("SeedBoss").IsEnabled);
 
         host.Run("wait 11");
-        Assert.False(Cooldown().IsVisible);
+        Assert.Null(Cooldown());
         Assert.True(Game.Get<dfButton>("SeedBoss").IsEnabled);
     }
 
