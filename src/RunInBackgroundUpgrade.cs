@@ -293,12 +293,13 @@ public class RunInBackgroundUpgrade : MonoBehaviour
 
             // Only the bought time still left is credited, e.g. 13 h away with 12 h left credits
             // 12 h and leaves 0.
-            float ExtraMelons = ((float)Math.Min(ts.TotalSeconds, Timer) * ClickerManager.ActualMPSValue);
+            double SecondsAway = Math.Min(ts.TotalSeconds, Timer);
+            float ExtraMelons = ((float)SecondsAway * ClickerManager.ActualMPSValue);
             ClickerManager.AddCustomMelonAmount(ExtraMelons);
 
             // The cast truncates, so 59.9 s removes 59. The timer is saved at once, so a quit
             // before the next tick keeps what is left.
-            Timer -= (int)Math.Min(ts.TotalSeconds, Timer);
+            Timer -= (int)SecondsAway;
             PlayerPrefs.SetInt("Timer", Timer);
 
             if (spawnText)
