@@ -13,9 +13,9 @@ public class ChallengeIcon : MonoBehaviour
         if (!IsVisible)
         {
             IsVisible = true;
-            GameObject challengePanel = GameObject.Find("ChallengePanel");
-            dfPanel ShopPanel = challengePanel.GetComponent<dfPanel>();
-            ShopPanel.Show();
+            GameObject ChallengeIconPanel = GameObject.Find("ChallengePanel");
+            dfPanel ChallengePanel = ChallengeIconPanel.GetComponent<dfPanel>();
+            ChallengePanel.Show();
 
             AudioSource UIClick = GameObject.Find("UIClick").GetComponent<AudioSource>();
             UIClick.Play();
@@ -27,9 +27,9 @@ public class ChallengeIcon : MonoBehaviour
          // Hiding always clears the flag and plays the click, even if the panel was already
          // hidden.
          IsVisible = false;
-        GameObject challengePanel = GameObject.Find("ChallengePanel");
-        dfPanel ShopPanel = challengePanel.GetComponent<dfPanel>();
-        ShopPanel.Hide();
+        GameObject ChallengeIconPanel = GameObject.Find("ChallengePanel");
+        dfPanel ChallengePanel = ChallengeIconPanel.GetComponent<dfPanel>();
+        ChallengePanel.Hide();
 
         AudioSource UIClick = GameObject.Find("UIClick").GetComponent<AudioSource>();
         UIClick.Play();

@@ -28,8 +28,8 @@ public class ShopIcon : MonoBehaviour
         // Hiding always clears the flag and plays the click, even if the panel was already hidden.
         IsVisible = false;
         GameObject ShopIconPanel = GameObject.Find("UpgradesPanel");
-        dfPanel ChallengePanel = ShopIconPanel.GetComponent<dfPanel>();
-        ChallengePanel.Hide();
+        dfPanel ShopPanel = ShopIconPanel.GetComponent<dfPanel>();
+        ShopPanel.Hide();
 
         AudioSource UIClick = GameObject.Find("UIClick").GetComponent<AudioSource>();
         UIClick.Play();
