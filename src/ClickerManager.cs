@@ -221,11 +221,11 @@ public class ClickerManager : MonoBehaviour
         if (hasChanged == true)
         {
 
-            GameObject CombatText = (GameObject)Instantiate(Resources.Load("MultiplierText"));
-            CombatText.transform.parent = GameObject.Find("UI Root").transform;
-            dfLabel CombatLabel = CombatText.GetComponent<dfLabel>();
-            CombatLabel.ZOrder = 1;
-            CombatLabel.Text = "X" + Multiplier;
+            GameObject MultiplierText = (GameObject)Instantiate(Resources.Load("MultiplierText"));
+            MultiplierText.transform.parent = GameObject.Find("UI Root").transform;
+            dfLabel MultiplierLabel = MultiplierText.GetComponent<dfLabel>();
+            MultiplierLabel.ZOrder = 1;
+            MultiplierLabel.Text = "X" + Multiplier;
         }
 
 
@@ -255,8 +255,8 @@ public class ClickerManager : MonoBehaviour
         yield return new WaitForSeconds(.5f);
 
         //Get the MPS
-        float MSPVariable = MelonsPerSecond; if (MSPVariable > 25) { MSPVariable = 25; }
-        for(int i = 0; i < MSPVariable /2; i++)
+        float CappedMPS = MelonsPerSecond; if (CappedMPS > 25) { CappedMPS = 25; }
+        for(int i = 0; i < CappedMPS /2; i++)
         {
             GameObject Melon = (GameObject)Instantiate(Resources.Load("MelonPrefab"));
             Melon.transform.parent = GameObject.Find("BackgroundMelons").transform;
