@@ -88,13 +88,13 @@ public class RunInBackgroundUpgrade : MonoBehaviour
         {
             // Credits earnings for the time since the saved timestamp and shows the elapsed time.
             // This only happens while Timer is above zero.
-            TimeSpan PausedTimer = CalculateTimeDifference(true);
+            TimeSpan TimeAway = CalculateTimeDifference(true);
             // Above 86400 seconds (one day) a days field is added. D2 pads each part, so 1 day
             // 2:03:04 shows "01:02:03:04".
             if (Timer > 86400)
-                TimerLabel.Text = string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}", PausedTimer.Days, PausedTimer.Hours, PausedTimer.Minutes, PausedTimer.Seconds);
+                TimerLabel.Text = string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}", TimeAway.Days, TimeAway.Hours, TimeAway.Minutes, TimeAway.Seconds);
             else
-                TimerLabel.Text = string.Format("{0:D2}:{1:D2}:{2:D2}", PausedTimer.Hours, PausedTimer.Minutes, PausedTimer.Seconds);
+                TimerLabel.Text = string.Format("{0:D2}:{1:D2}:{2:D2}", TimeAway.Hours, TimeAway.Minutes, TimeAway.Seconds);
         }
 
         LevelLabel.Text = Level.ToString("F0");
@@ -127,17 +127,17 @@ public class RunInBackgroundUpgrade : MonoBehaviour
     void CountDown()
     {
         // Seconds above 59 roll over into larger units, e.g. 90061 seconds is 1 day 01:01:01.
-        TimeSpan PausedTimer = new TimeSpan(0, 0, Timer);
+        TimeSpan TimeLeft = new TimeSpan(0, 0, Timer);
 
         AllowInvoke = true;
         Timer--;
         // The timer is saved on every tick so that quitting keeps the remaining time.
         PlayerPrefs.SetInt("Timer", Timer);
 
-        if (PausedTimer.Days > 0)
-            TimerLabel.Text = string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}", PausedTimer.Days, PausedTimer.Hours, PausedTimer.Minutes, PausedTimer.Seconds);
+        if (TimeLeft.Days > 0)
+            TimerLabel.Text = string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}", TimeLeft.Days, TimeLeft.Hours, TimeLeft.Minutes, TimeLeft.Seconds);
         else
-            TimerLabel.Text = string.Format("{0:D2}:{1:D2}:{2:D2}", PausedTimer.Hours, PausedTimer.Minutes, PausedTimer.Seconds);
+            TimerLabel.Text = string.Format("{0:D2}:{1:D2}:{2:D2}", TimeLeft.Hours, TimeLeft.Minutes, TimeLeft.Seconds);
     }
 
     public void AddTime()
@@ -160,11 +160,11 @@ public class RunInBackgroundUpgrade : MonoBehaviour
 
         // Added time stacks onto whatever is still remaining.
         Timer += 43200;
-        TimeSpan TimeTimer = TimeSpan.FromSeconds((double)Timer);
-        if (TimeTimer.Days > 0)
-            TimerLabel.Text = string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}", TimeTimer.Days, TimeTimer.Hours, TimeTimer.Minutes, TimeTimer.Seconds);
+        TimeSpan TimeLeft = TimeSpan.FromSeconds(Timer);
+        if (TimeLeft.Days > 0)
+            TimerLabel.Text = string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}", TimeLeft.Days, TimeLeft.Hours, TimeLeft.Minutes, TimeLeft.Seconds);
         else
-            TimerLabel.Text = string.Format("{0:D2}:{1:D2}:{2:D2}", TimeTimer.Hours, TimeTimer.Minutes, TimeTimer.Seconds);
+            TimerLabel.Text = string.Format("{0:D2}:{1:D2}:{2:D2}", TimeLeft.Hours, TimeLeft.Minutes, TimeLeft.Seconds);
 
         if (Cost < 1000)
         {
@@ -266,11 +266,11 @@ public class RunInBackgroundUpgrade : MonoBehaviour
         }
     }
 
-    void OnApplicationFocus(bool PauseStat)
+    void OnApplicationFocus(bool FocusStat)
     {
         // Unity passes true when the app regains focus. Only the first focus after a pause
         // credits the time away; a focus regained without a pause has nothing to credit.
-        if (Timer > 0 && PauseStat && RunInBackground)
+        if (Timer > 0 && FocusStat && RunInBackground)
         {
             RunInBackground = false;
             CalculateTimeDifference(true);
@@ -326,20 +326,20 @@ public class RunInBackgroundUpgrade : MonoBehaviour
         dfTweenVector3 Tween = CombatTextClone.GetComponent<dfTweenVector3>();
         Tween.StartDelay = 2f;
 
-        dfLabel Text = CombatTextClone.GetComponent<dfLabel>();
+        dfLabel CombatLabel = CombatTextClone.GetComponent<dfLabel>();
         // Below 10 one decimal is shown (3.25 shows "+3.3"), below 1000 whole units, and above
         // that grouped digits.
         if (ExtraMelons < 10)
-            Text.Text = "+" + ExtraMelons.ToString("F1");
+            CombatLabel.Text = "+" + ExtraMelons.ToString("F1");
         else if (ExtraMelons < 1000)
-            Text.Text = "+" + ExtraMelons.ToString("F0");
+            CombatLabel.Text = "+" + ExtraMelons.ToString("F0");
         else if (ExtraMelons >= 1000)
-            Text.Text = "+" + ExtraMelons.ToString("N0");
+            CombatLabel.Text = "+" + ExtraMelons.ToString("N0");
         else if (ExtraMelons >= 1000000)
-            Text.Text = "+" + ExtraMelons.ToString("N1");
+            CombatLabel.Text = "+" + ExtraMelons.ToString("N1");
         else if (ExtraMelons >= 1000000000)
-            Text.Text = "+" + ExtraMelons.ToString("N2");
+            CombatLabel.Text = "+" + ExtraMelons.ToString("N2");
         else if (ExtraMelons >= 1000000000000)
-            Text.Text = "+" + ExtraMelons.ToString("N3");
+            CombatLabel.Text = "+" + ExtraMelons.ToString("N3");
     }
 }
