@@ -122,9 +122,9 @@ public class ChallengeScript : MonoBehaviour {
     /// On regaining focus after a pause the time spent away is taken off the cooldown, using the
     /// same "sysString" timestamp as at start; a focus regained without a pause takes nothing off.
     /// </summary>
-    void OnApplicationFocus(bool PauseStat)
+    void OnApplicationFocus(bool FocusStat)
     {
-        if (Timer > 0 && PauseStat && hasPaused)
+        if (Timer > 0 && FocusStat && hasPaused)
         {
             //Get Current date
             System.DateTime currentDate = System.DateTime.Now;
@@ -138,7 +138,7 @@ public class ChallengeScript : MonoBehaviour {
 
             Timer -= (int)difference.TotalSeconds;
         }
-        if (PauseStat) { hasPaused = false; }
+        if (FocusStat) { hasPaused = false; }
     }
 
 
@@ -504,13 +504,13 @@ public class ChallengeScript : MonoBehaviour {
                 dfButton ChallengeButton = GameObject.Find("ChallengeIcon").GetComponent<dfButton>();
                 ChallengeButton.Enable();
 
-                GameObject tempMelon = (GameObject)Instantiate(Resources.Load("CombatText"));
-                tempMelon.transform.parent = GameObject.Find("UI Root").transform;
+                GameObject CombatText = (GameObject)Instantiate(Resources.Load("CombatText"));
+                CombatText.transform.parent = GameObject.Find("UI Root").transform;
 
-                dfTweenVector3 CombatTween = tempMelon.GetComponent<dfTweenVector3>();
+                dfTweenVector3 CombatTween = CombatText.GetComponent<dfTweenVector3>();
                 CombatTween.StartDelay = 2f;
 
-                dfLabel CombatLabel = tempMelon.GetComponent<dfLabel>();
+                dfLabel CombatLabel = CombatText.GetComponent<dfLabel>();
                 CombatLabel.ShowGradient = true;
                 CombatLabel.BottomColor = Color.yellow;
                 CombatLabel.Text = "+" + Reward.ToString("F0");
