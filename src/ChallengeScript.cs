@@ -198,9 +198,8 @@ public class ChallengeScript : MonoBehaviour {
 
             //Reposition the progress bar
             dfGUIManager manager = progressBar.GetManager();
-            Vector3 screenSize = manager.GetScreenSize();
             Vector3 halfScreenSize = manager.GetScreenSize() / 2;
-            progressBar.RelativePosition = new Vector3(halfScreenSize.x -= progressBar.Width / 2, 117 + progressBar.Height);
+            progressBar.RelativePosition = new Vector3(halfScreenSize.x - progressBar.Width / 2, 117 + progressBar.Height);
         }
     }
 
@@ -285,9 +284,8 @@ public class ChallengeScript : MonoBehaviour {
         {
             dfButton childButton = GetComponent<dfButton>();
             dfGUIManager manager = progressBar.GetManager();
-            Vector3 screenSize = manager.GetScreenSize();
             Vector3 halfScreenSize = manager.GetScreenSize() / 2;
-            progressBar.RelativePosition = new Vector3(halfScreenSize.x -= progressBar.Width / 2, 
+            progressBar.RelativePosition = new Vector3(halfScreenSize.x - progressBar.Width / 2, 
                 childButton.RelativePosition.y + (childButton.Height * 2) - progressBar.Height + 3);
         }
     }

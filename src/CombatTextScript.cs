@@ -19,7 +19,7 @@ public class CombatTextScript : MonoBehaviour
         var manager = control.GetManager();
 
         // Calculate starting position at center of screen
-        Vector3 startPos = (Vector3)manager.GetScreenSize() / 2f;
+        Vector3 startPos = manager.GetScreenSize() / 2f;
         // Half the width is subtracted so the text is centred horizontally. Y stays at mid-screen.
         startPos -= new Vector3(control.Width / 2f, 0f);
 

@@ -14,10 +14,9 @@ public class EndChallengeLabelScript : MonoBehaviour
         label = GetComponent<dfLabel>();
         var manager = label.GetManager();
 
-        Vector3 screenSize = (Vector3)manager.GetScreenSize();
-        Vector3 halfScreenSize = (Vector3)manager.GetScreenSize() / 2f;
+        Vector3 halfScreenSize = manager.GetScreenSize() / 2f;
         // X is centred on screen. Y sits 80 units plus the label height from the top.
-        label.RelativePosition = new Vector3(halfScreenSize.x -= label.Width / 2, 80 + label.Height);
+        label.RelativePosition = new Vector3(halfScreenSize.x - label.Width / 2, 80 + label.Height);
 
         yield return new WaitForSeconds(1);
         StartFade = true;

@@ -16,7 +16,7 @@ public class MultiplierScript : MonoBehaviour {
         dfGUIManager manager = label.GetManager();
         Vector3 screenSize = manager.GetScreenSize();
         Vector3 halfScreenSize = manager.GetScreenSize() / 2;
-        label.RelativePosition = new Vector3(halfScreenSize.x = halfScreenSize.x - label.Width / 2, screenSize.y = screenSize.y - (10f + label.Height));
+        label.RelativePosition = new Vector3(halfScreenSize.x - label.Width / 2, screenSize.y - (10f + label.Height));
 
         yield return new WaitForSeconds(1f);
 

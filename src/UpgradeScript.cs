@@ -40,7 +40,7 @@ public class UpgradeScript : MonoBehaviour
         dfButton button = GetComponent<dfButton>();
         button.ZOrder = Number;
         //level logic for a number of different upgrades
-        Level = PlayerPrefs.GetInt(this.name.ToString() + "_Level");
+        Level = PlayerPrefs.GetInt(this.name + "_Level");
         // Pass i multiplies Cost by 1 + 0.25 × i, so level 0 keeps the base. A base of 100 becomes
         // 125 at level 1 and 187.5 at level 2, the same as repeated AddUpgrade calls.
         for (int i = 0; i <= Level; i++)
@@ -148,7 +148,7 @@ public class UpgradeScript : MonoBehaviour
 
         // Only Level is saved, and Start rebuilds Cost from it. The key uses the full GameObject
         // name.
-        PlayerPrefs.SetInt(this.name.ToString() + "_Level", Level);
+        PlayerPrefs.SetInt(this.name + "_Level", Level);
 
         if (AlterCPS)
         {
