@@ -53,8 +53,8 @@ public class RunInBackgroundUpgrade : MonoBehaviour
         Level = PlayerPrefs.GetInt(Name + "_Level");
         for (int i = 0; i <= Level; i++)
         {
-            float BaseCost = Cost * .25f;
-            Cost += BaseCost;
+            float CostIncrease = Cost * .25f;
+            Cost += CostIncrease;
         }
 
         Timer = 0;
@@ -155,8 +155,8 @@ public class RunInBackgroundUpgrade : MonoBehaviour
         // 250.
         ClickerManager.DeductMelons(Cost);
         Level += 1;
-        float BaseCost = Cost * .25f;
-        Cost += BaseCost;
+        float CostIncrease = Cost * .25f;
+        Cost += CostIncrease;
 
         // Added time stacks onto whatever is still remaining.
         Timer += 43200;

@@ -45,8 +45,8 @@ public class UpgradeScript : MonoBehaviour
         // 125 at level 1 and 187.5 at level 2, the same as repeated AddUpgrade calls.
         for (int i = 0; i <= Level; i++)
         {
-            float BaseCost = Cost * .25f * i;
-            Cost += BaseCost;
+            float CostIncrease = Cost * .25f * i;
+            Cost += CostIncrease;
         }
 
         dfLabel[] Labels = GetComponentsInChildren<dfLabel>();
@@ -143,8 +143,8 @@ public class UpgradeScript : MonoBehaviour
         Level += 1;
         // The growth factor uses the new level, e.g. reaching level 3 from 187.5 gives 187.5 ×
         // 1.75 = 328.125.
-        float BaseCost = Cost * .25f * Level;
-        Cost += BaseCost;
+        float CostIncrease = Cost * .25f * Level;
+        Cost += CostIncrease;
 
         // Only Level is saved, and Start rebuilds Cost from it. The key uses the full GameObject
         // name.
